@@ -7,7 +7,7 @@ public class SimplePlayerVOO : SimpleController
 	public bool canJump;
 	public bool canMultiJump;
 	public float walkSpeed = 10f;
-	public float runSpeed = 5f;
+	public float runSpeed = 20f;
 	public float jumpForce = 19f ;
 	public float gravityForce = 25f ;
 	public int maxJumpNB = 4;

@@ -285,11 +285,11 @@ public class GameTests
 		Assert.Equal("(0.71, 0.00, 0.71)", player.transform.position.ToString());
 		controls.canRun = true;
 		Frames(6);
-		Assert.Equal("(1.06, 0.00, 1.06)", player.transform.position.ToString());
+		Assert.Equal("(2.12, 0.00, 2.12)", player.transform.position.ToString());
 		Input.keys.Clear();
 		Input.keysDown.Add(KeyCode.Space);
 		Frames(2);
-		Assert.Equal("(1.30, 0.63, 1.30)", player.transform.position.ToString());
+		Assert.Equal("(2.36, 0.63, 2.36)", player.transform.position.ToString());
 	}
 
 	[Fact]
