@@ -32,40 +32,40 @@ public class gameController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The terrain and theme choices pick the track that fades in while the terrain's base
-		// track fades out. Nature (slot 2) changes no music. Several set slots run several fades
+		// track fades out. Nature changes no music. Several set slots run several fades
 		// in the same frame.
-		if (Instance.ArrayEvent1 [0] == true) {
-			if (Instance.ArrayEvent2 [0] == true) {
+		if (Instance.ArrayEvent1 [(int)Event1.Mountain] == true) {
+			if (Instance.ArrayEvent2 [(int)Event2.Fire] == true) {
 				CrossFade (musicMontagneFeu, musicMontagne);
 		
 			}
-			if (Instance.ArrayEvent2 [1] == true) {
+			if (Instance.ArrayEvent2 [(int)Event2.Ice] == true) {
 				CrossFade (musicMontagneGlace, musicMontagne);
 			}   
-			if (Instance.ArrayEvent2 [2] == true) {
+			if (Instance.ArrayEvent2 [(int)Event2.Nature] == true) {
 			}   
 				
 					}
-		if (Instance.ArrayEvent1 [1] == true) {
-			if (Instance.ArrayEvent2 [0] == true) {
+		if (Instance.ArrayEvent1 [(int)Event1.Plain] == true) {
+			if (Instance.ArrayEvent2 [(int)Event2.Fire] == true) {
 				CrossFade (musicPlaineFeu, musicPlaine);
 			}  
-			if (Instance.ArrayEvent2 [1] == true) {
+			if (Instance.ArrayEvent2 [(int)Event2.Ice] == true) {
 				CrossFade (musicPlaineGlace, musicPlaine);
 			}  
-			if (Instance.ArrayEvent2 [2] == true) {
+			if (Instance.ArrayEvent2 [(int)Event2.Nature] == true) {
 			}  
 			
 						}
-		if (Instance.ArrayEvent1 [2] == true) {
-			if (Instance.ArrayEvent2 [0] == true) {
+		if (Instance.ArrayEvent1 [(int)Event1.Hole] == true) {
+			if (Instance.ArrayEvent2 [(int)Event2.Fire] == true) {
 				CrossFade (musicCratereFeu, musicCratere);
 				
 			}
-			if (Instance.ArrayEvent2 [1] == true) {
+			if (Instance.ArrayEvent2 [(int)Event2.Ice] == true) {
 				CrossFade (musicCratereGlace, musicCratere);
 			} 
-			if (Instance.ArrayEvent2 [2] == true) {
+			if (Instance.ArrayEvent2 [(int)Event2.Nature] == true) {
 			}  
 			
 						}
