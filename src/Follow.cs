@@ -14,8 +14,7 @@ public class Follow : MonoBehaviour {
 		// Integer Random.Range excludes its maximum: yaw is 0 to 359 whole degrees and the next
 		// delay 5 to 9 seconds.
 		if (Time.time >= lastRotationTime + delayRandom) {
-			Quaternion rotQ = Quaternion.Euler (0,Random.Range(0,360),0);
-			transform.rotation = rotQ;
+			transform.rotation = Quaternion.Euler (0,Random.Range(0,360),0);
 			delayRandom = Random.Range (5,10);
 			lastRotationTime = Time.time;
 		}

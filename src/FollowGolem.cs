@@ -14,8 +14,7 @@ public class FollowGolem : MonoBehaviour {
 		// As in Follow, but the next delay is 10 to 14 whole seconds. With both fields at 0, the
 		// first turn happens on the first frame.
 		if (Time.time >= lastRotationTime + delayRandom) {
-			Quaternion rotQ = Quaternion.Euler (0,Random.Range(0,360),0);
-			transform.rotation = rotQ;
+			transform.rotation = Quaternion.Euler (0,Random.Range(0,360),0);
 			delayRandom = Random.Range (10,15);
 			lastRotationTime = Time.time;
 		}
