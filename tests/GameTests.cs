@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md, then the rules they rest on.
+// One test a job of the game, then the rules they rest on.
 public class GameTests
 {
 	StringWriter log = new StringWriter();
